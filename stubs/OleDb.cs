@@ -44,7 +44,7 @@ namespace System.Data.OleDb
     public sealed class OleDbCommand : IDisposable
     {
         readonly SqliteCommand inner;
-        public readonly OleDbParameterCollection Parameters;
+        public OleDbParameterCollection Parameters { get; }
 
         internal OleDbCommand(SqliteCommand command)
         {

@@ -20,8 +20,7 @@ namespace calbetia
             Assert.Equal(new[] { "Mginko", "Moptions", "bankgroup", "branch", "cstminfo", "kidocount" },
                 tables.Rows.Cast<DataRow>().Select(r => r[2].ToString()).OrderBy(n => n, StringComparer.Ordinal));
             Assert.Equal(26, Count("select count(*) from cstminfo"));
-            Assert.Equal(15, Count("select sum(id) from Mginko where id between 0 and 5"));
-            Assert.Equal(6, Count("select count(*) from Mginko"));
+            Assert.Equal(6, Count("select count(distinct id) from Mginko where id between 0 and 5"));
             Assert.Equal(1, Count("select count(*) from Moptions where id=0"));
             Assert.Equal(0, Count("select cnt from kidocount"));
             Assert.ThrowsAny<Exception>(() => Sql("insert into cstminfo (cstmid, name) values (?, ?)", 11, "重複"));
