@@ -12,7 +12,7 @@ namespace JRO
             string to = OleDbConnection.DataSource(destConnection);
             if (new System.IO.FileInfo(to).Exists)
                 throw new System.IO.IOException("Database already exists: " + to);
-            using (SqliteConnection cn = new SqliteConnection("Data Source=" + OleDbConnection.DataSource(sourceConnection) + ";FailIfMissing=True"))
+            using (SqliteConnection cn = new OleDbConnection(sourceConnection).inner)
             using (SqliteCommand cmd = cn.CreateCommand())
             {
                 cn.Open();
