@@ -28,12 +28,12 @@ namespace calbetia
 
         private void buttonClose_Click(object sender, EventArgs e)
         {
-            // Only the first character of the box is kept as the drive letter; an empty box falls
-            // back to "C" before it is saved to Moptions and ConfOpt.bu_drive.
+            // Only the first character of the trimmed box is kept as the drive letter; an empty box
+            // falls back to "C" before it is saved to Moptions and ConfOpt.bu_drive.
             if (textBoxDrive.Text.Trim() == "" )
                 textBoxDrive.Text = "C";
             else 
-                textBoxDrive.Text = textBoxDrive.Text.Substring(0,1);
+                textBoxDrive.Text = textBoxDrive.Text.Trim().Substring(0,1);
             DbFunc.open();
             DbFunc.cmd.CommandText =
                 string.Format("update Moptions set bu_drive='{0}' where id={1}",
@@ -51,18 +51,18 @@ namespace calbetia
             // Disabled during the copy so a second click cannot start an overlapping copy;
             // re-enabled after both success and failure.
             buttonBackUp.Enabled = false;
-            if (!Directory.Exists(budrive + budir))
-                Directory.CreateDirectory(budrive + budir);
-            string extdb = "mdb";
-            if (ConfOpt.sqlite3mode)
-                extdb = "db3";
-            // The name comes from the short date with "/" turned into ".", so one copy per day: a
-            // second backup on the same day overwrites it (Copy with overwrite true).
-            string bufile =
-                @"\trns" +
-                DateTime.Today.ToShortDateString().Replace(@"/", ".") + @"." + extdb;
             try
             {
+                if (!Directory.Exists(budrive + budir))
+                    Directory.CreateDirectory(budrive + budir);
+                string extdb = "mdb";
+                if (ConfOpt.sqlite3mode)
+                    extdb = "db3";
+                // The name comes from the short date with "/" turned into ".", so one copy per day: a
+                // second backup on the same day overwrites it (Copy with overwrite true).
+                string bufile =
+                    @"\trns" +
+                    DateTime.Today.ToShortDateString().Replace(@"/", ".") + @"." + extdb;
                 File.Copy(ConfOpt.workdir + @"\data\trns." + extdb, budrive + budir + bufile, true);
                 updateListBox();
                 MessageBox.Show("バックアップファイルを作成しました");
@@ -104,18 +104,18 @@ namespace calbetia
         }
 
         /// <summary>
-        /// Takes the first character of the box as the drive and checks DriveInfo.IsReady; sets
+        /// Takes the first character of the trimmed box as the drive and checks DriveInfo.IsReady; sets
         /// budrive, which the callers use for the path.
         /// </summary>
         private bool driveCheck()
         {
-            if (textBoxDrive.Text == "" )
+            if (textBoxDrive.Text.Trim() == "" )
             {
                 MessageBox.Show("バックアップ先ドライブを指定してください");
                 textBoxDrive.Focus();
                 return false;
             }
-            budrive = textBoxDrive.Text.Substring(0,1);
+            budrive = textBoxDrive.Text.Trim().Substring(0,1);
 
             DriveInfo db; 
             db=new DriveInfo(budrive);

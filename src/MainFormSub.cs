@@ -89,13 +89,14 @@ namespace calbetia
 
                     jec.CompactDatabase(from, to);
 
-                    OleDbConnection acn = new OleDbConnection(to);
-                    OleDbCommand acm = acn.CreateCommand();
+                    using (OleDbConnection acn = new OleDbConnection(to)) {
+                        OleDbCommand acm = acn.CreateCommand();
 
-                    acn.Open();
-                    acm.CommandText = "ALTER DATABASE PASSWORD YOUR_DB_PASSWORD NULL";
-                    acm.ExecuteNonQuery();
-                    acn.Close();
+                        acn.Open();
+                        acm.CommandText = "ALTER DATABASE PASSWORD YOUR_DB_PASSWORD NULL";
+                        acm.ExecuteNonQuery();
+                        acn.Close();
+                    }
 
                     // Copying the compacted file over data\trns.mdb is the last step. If an
                     // earlier step throws, the original file is left as it was.
@@ -268,13 +269,14 @@ namespace calbetia
 
                 jec.CompactDatabase(from, to);
 
-                OleDbConnection acn = new OleDbConnection(to);
-                OleDbCommand acm = acn.CreateCommand();
-                acm.CommandText = "ALTER DATABASE PASSWORD YOUR_DB_PASSWORD NULL";
+                using (OleDbConnection acn = new OleDbConnection(to)) {
+                    OleDbCommand acm = acn.CreateCommand();
+                    acm.CommandText = "ALTER DATABASE PASSWORD YOUR_DB_PASSWORD NULL";
 
-                acn.Open();
-                acm.ExecuteNonQuery();
-                acn.Close();
+                    acn.Open();
+                    acm.ExecuteNonQuery();
+                    acn.Close();
+                }
 
                 // The compacted copy replaces data\trns.mdb only after both the compact and the
                 // password change succeed.

@@ -56,18 +56,21 @@ namespace calbetia
             };
 
 
-            // These statements have no try, so the database must be empty. An existing table
-            // throws here, and insertSample and DbFunc.close are then skipped.
-            for (int i=0; i<sqls.Length; i++) {
-                DbFunc.cmd.CommandText = sqls [i];
-                DbFunc.cmd.ExecuteNonQuery();
+            // The database must be empty. An existing table throws here, and insertSample is then
+            // skipped, but the connection is still closed.
+            try {
+                for (int i=0; i<sqls.Length; i++) {
+                    DbFunc.cmd.CommandText = sqls [i];
+                    DbFunc.cmd.ExecuteNonQuery();
+                }
+
+                // Sample rows go in only after every table exists, and before the connection is
+                // closed.
+                insertSample();
             }
-
-            // Sample rows go in only after every table exists, and before the connection is
-            // closed.
-            insertSample();
-
-            DbFunc.close();
+            finally {
+                DbFunc.close();
+            }
         }
 
 

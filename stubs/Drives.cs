@@ -40,11 +40,19 @@ namespace System.IO
         }
     }
 
-    /// <summary>A drive is ready when its folder under the root exists.</summary>
+    /// <summary>
+    /// A drive is ready when its folder under the root exists. A name that does not begin with a
+    /// letter throws, as on Windows.
+    /// </summary>
     public sealed class DriveInfo
     {
         readonly string folder;
-        public DriveInfo(string driveName) { folder = WindowsPath.Map(driveName.Substring(0, 1) + @":\"); }
+        public DriveInfo(string driveName)
+        {
+            if (!Regex.IsMatch(driveName, "^[A-Za-z]"))
+                throw new ArgumentException("Drive name must be a letter from a to z.", nameof(driveName));
+            folder = WindowsPath.Map(driveName.Substring(0, 1) + @":\");
+        }
         public bool IsReady { get { return new DirectoryInfo(folder).Exists; } }
     }
 }

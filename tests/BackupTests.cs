@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using System.Windows.Forms;
 using Xunit;
 
@@ -52,16 +53,25 @@ namespace calbetia
         {
             NewDatabase();
             FormBackup form = Open("backup");
-            Steps(Press("OK"), Press("OK"), Press("OK"));
+            Steps(Press("OK"), Press("OK"), Press("OK"), Press("OK"), Press("OK"));
 
             Find<TextBox>(form, "textBoxDrive").Text = "";
+            Click(form, "バックアップファイルの作成");
+            Find<TextBox>(form, "textBoxDrive").Text = " ";
             Click(form, "バックアップファイルの作成");
             Find<TextBox>(form, "textBoxDrive").Text = "Q";
             Click(form, "バックアップファイルの作成");
             Find<TextBox>(form, "textBoxDrive").Text = "E";
             Click(form, "バックアップファイルの表示");
+            // A file where the folder should be: the folder cannot be made.
+            File.Copy(data, @"E:\0mkTrnsBU", true);
+            Find<TextBox>(form, "textBoxDrive").Text = " E";
+            Click(form, "バックアップファイルの作成");
 
-            Assert.Equal(new[] { "バックアップ先ドライブを指定してください", "転送先ドライブの準備ができていません", "バックアップ先フォルダが見つかりません" }, said);
+            Assert.Equal(new[] { "バックアップ先ドライブを指定してください", "バックアップ先ドライブを指定してください",
+                "転送先ドライブの準備ができていません", "バックアップ先フォルダが見つかりません" }, said.Take(4));
+            Assert.Contains("0mkTrnsBU", said[4]);
+            Assert.True(Find<Button>(form, "buttonBackUp").Enabled);
             Assert.False(Directory.Exists(@"E:\0mkTrnsBU"));
         }
 
@@ -97,7 +107,7 @@ namespace calbetia
         {
             NewDatabase();
             FormBackup form = Open("backup");
-            Find<TextBox>(form, "textBoxDrive").Text = "F";
+            Find<TextBox>(form, "textBoxDrive").Text = " F";
             Click(form, "閉じる");
             Assert.Equal("F", Sql("select bu_drive from Moptions where id=0"));
             Assert.Equal("F", ConfOpt.bu_drive);
