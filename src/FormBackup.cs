@@ -104,8 +104,8 @@ namespace calbetia
         }
 
         /// <summary>
-        /// Takes the first character of the trimmed box as the drive and checks DriveInfo.IsReady; sets
-        /// budrive, which the callers use for the path.
+        /// Takes the first character of the trimmed box as the drive and checks DriveInfo.IsReady;
+        /// sets budrive, which the callers use for the path.
         /// </summary>
         private bool driveCheck()
         {

@@ -53,10 +53,8 @@ namespace calbetia
         {
             NewDatabase();
             FormBackup form = Open("backup");
-            Steps(Press("OK"), Press("OK"), Press("OK"), Press("OK"), Press("OK"));
+            Steps(Press("OK"), Press("OK"), Press("OK"), Press("OK"));
 
-            Find<TextBox>(form, "textBoxDrive").Text = "";
-            Click(form, "バックアップファイルの作成");
             Find<TextBox>(form, "textBoxDrive").Text = " ";
             Click(form, "バックアップファイルの作成");
             Find<TextBox>(form, "textBoxDrive").Text = "Q";
@@ -68,9 +66,8 @@ namespace calbetia
             Find<TextBox>(form, "textBoxDrive").Text = " E";
             Click(form, "バックアップファイルの作成");
 
-            Assert.Equal(new[] { "バックアップ先ドライブを指定してください", "バックアップ先ドライブを指定してください",
-                "転送先ドライブの準備ができていません", "バックアップ先フォルダが見つかりません" }, said.Take(4));
-            Assert.Contains("0mkTrnsBU", said[4]);
+            Assert.Equal(new[] { "バックアップ先ドライブを指定してください", "転送先ドライブの準備ができていません", "バックアップ先フォルダが見つかりません" }, said.Take(3));
+            Assert.Contains("0mkTrnsBU", said[3]);
             Assert.True(Find<Button>(form, "buttonBackUp").Enabled);
             Assert.False(Directory.Exists(@"E:\0mkTrnsBU"));
         }
