@@ -18,11 +18,11 @@ namespace calbetia
         /// </summary>
         public static void mkDB()
         {
-            string tolkpath = @"C:\0mktrns\data\trns.mdb";
+            string dbpath = @"C:\0mktrns\data\trns.mdb";
 
             Catalog cat = new Catalog();
 
-            string csmdb = "Provider=Microsoft.Jet.OLEDB.4.0;Data Source=" + tolkpath + ";" 
+            string csmdb = "Provider=Microsoft.Jet.OLEDB.4.0;Data Source=" + dbpath + ";" 
                 + "Jet OLEDB:Engine Type=5;";
 
             cat.Create(csmdb);
