@@ -117,9 +117,8 @@ namespace calbetia
             }
             budrive = textBoxDrive.Text.Trim().Substring(0,1);
 
-            DriveInfo db; 
-            db=new DriveInfo(budrive);
-            if (!db.IsReady)
+            DriveInfo drive = new DriveInfo(budrive);
+            if (!drive.IsReady)
             {
                 MessageBox.Show("転送先ドライブの準備ができていません");
                 textBoxDrive.Focus();
@@ -143,9 +142,9 @@ namespace calbetia
                 extdb = "db3";
             // Lists only files of the current database mode (mdb or db3), as full paths, which
             // restore and delete then use directly.
-            foreach (string u in Directory.GetFiles(budrive + budir, "trns*."+extdb))
+            foreach (string bufile in Directory.GetFiles(budrive + budir, "trns*."+extdb))
             {
-                listBox1.Items.Add(u);
+                listBox1.Items.Add(bufile);
             }
         }
 
