@@ -221,7 +221,7 @@ namespace calbetia
 
 
             // Moptions 
-            bool flag = false;
+            bool jp_v4Flag = false;
             // カラム構造
             schemaTbl = DbFunc.cn.GetOleDbSchemaTable(OleDbSchemaGuid.Columns, new object[] {
                 null, null, "Moptions", null
@@ -229,12 +229,12 @@ namespace calbetia
 
             foreach (DataRow row in schemaTbl.Rows) {
                 if (row ["COLUMN_NAME"].ToString() == "jp_v4") {
-                    flag = true;
+                    jp_v4Flag = true;
                 }
             }
 
             // Moptions（V5.4.5.0）
-            if (!flag) {
+            if (!jp_v4Flag) {
                 // Same pattern as Mginko: add the column, then set existing rows to 0.
                 DbFunc.cmd.CommandText = "alter table Moptions add column jp_v4 int default 0";
                 DbFunc.cmd.ExecuteNonQuery();
