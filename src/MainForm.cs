@@ -35,12 +35,14 @@ namespace calbetia
 
         private void buttonBackup_Click(object sender, EventArgs e)
         {
-            new FormBackup("backup").ShowDialog();
+            using (FormBackup form = new FormBackup("backup"))
+                form.ShowDialog();
         }
 
         private void buttonRestore_Click(object sender, EventArgs e)
         {
-            new FormBackup("restore").ShowDialog();
+            using (FormBackup form = new FormBackup("restore"))
+                form.ShowDialog();
         }
 
         private void buttonCompress_Click(object sender, EventArgs e)
